@@ -33,5 +33,6 @@ public class player : MonoBehaviour {
 	}
 
 	public virtual void FixedUpdate () {
+		rigidbody.AddForce(new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * moveMultiplier);
 }
 }
