@@ -66,16 +66,18 @@ public class CameraTests {
 		Near(new Vector3(-8.7f, 3.5f, 3), Orbit.transform.position);
 		Assert.Equal(90, Orbit.transform.eulerAngles.y, 3);
 		Orbit.angle_offsetX = 40;
-		float height = Orbit.height;
 		Orbit.SetTarget(Ball);
 		Scene.Run(1, 0.5f);
 		Assert.Equal(0, Orbit.angle_offsetX);
-		Assert.Equal(3.5f + height, Orbit.transform.position.y, 3);
+		Assert.Equal(8.5f, Orbit.transform.position.y, 3);
+		Pivot.gameObject.tag = null;
+		var at = Orbit.transform.position;
+		Scene.Run(1);
+		Assert.Equal(at, Orbit.transform.position);
 	}
 
 	[Fact]
 	public void MouseDragOrbitsByHalfTheStepAndDampsFasterUntilRelease() {
-		float height = Orbit.height;
 		Press(400, 400);
 		Press(407, 400);
 		Assert.Equal(3, Orbit.angle_offsetX);
@@ -83,7 +85,6 @@ public class CameraTests {
 		Press(414, 400);
 		Assert.Equal(6, Orbit.angle_offsetX);
 		Assert.Equal((6, 6), (Orbit.rotationDamping, Orbit.heightDamping));
-		Assert.Equal(height + 0.03f, Orbit.height, 4);
 		Input.buttons[0] = false;
 		Scene.Run(1);
 		Assert.Equal((2, 2), (Orbit.rotationDamping, Orbit.heightDamping));

@@ -63,7 +63,6 @@ public class SmoothFollowOld : MonoBehaviour {
 	{		
 		
 				
-		height += 0.01f;		
 			
 				if(platform ==  (int)RuntimePlatform.OSXEditor || platform == (int)RuntimePlatform.WindowsEditor)
 				{ 
@@ -185,8 +184,8 @@ public class SmoothFollowOld : MonoBehaviour {
 	public virtual void LateUpdate ()
 	{
         // Target is looked up by the Pivot tag every frame, so SetTarget's choice does not last
-        // past this call.
-        target = GameObject.FindWithTag("Pivot").transform;
+        // past this call; with no pivot there is no target.
+        target = GameObject.FindWithTag("Pivot")?.transform;
 					
 		if (!target)
 			return;
