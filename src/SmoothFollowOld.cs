@@ -235,14 +235,14 @@ public class SmoothFollowOld : MonoBehaviour {
 	public virtual float getX (float valX)
 	{
 		// Scales reference x from 800 wide to the screen: 400 on a 1600 px screen gives 800.
-		float val1 = (valX / 800) * 100;
-		return (val1 / 100) * Screen.width;
+		float percent = (valX / 800) * 100;
+		return (percent / 100) * Screen.width;
 	}
 	
 	public virtual float getY (float valY)
 	{
-		float val1 = (valY / 480) * 100;
-		return (val1/100) * Screen.height;
+		float percent = (valY / 480) * 100;
+		return (percent/100) * Screen.height;
 	}
 
 }
